@@ -36,6 +36,12 @@ public class FireBall : MonoBehaviour
 
                 fireEffect.enableEmission = true;
 
+                // A hard hit is a super smash; in the crumbling courts it can break the court.
+                GameManager._theGamemanagerInstance.IncreaseSmatches();
+                if (DalmevanSauce.GetPlayerCohort() == "crumblingCourts")
+                {
+                    GameManager._theGamemanagerInstance._destroyCourt.ballSmatchedHard = true;
+                }
 
             }
             if(collision.relativeVelocity.magnitude < 80)

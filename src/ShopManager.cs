@@ -685,7 +685,7 @@ public class ShopManager : MonoBehaviour
     /// </summary>
     public void SetPlayerName(int ID)
     {
-        if(nextCharacterSkin == 0)
+        if(ID == 0)
             playerName.text = customSkinModels[currentCustomCharacterSkin].playerName;
         else
             playerName.text = skinModels[ID].playerName;

@@ -106,7 +106,7 @@ public class TornamentRoaster : MonoBehaviour
             nextPlayerFinal.transform.localPosition = new Vector3(-6.34f, -0.88f, -2.57f);
             nextPlayerFinal.transform.localRotation = Quaternion.Euler(90, 0, 0);
 
-            tournamentSceneScript.EnemyAnim = nextPlayer;
+            tournamentSceneScript.EnemyAnim = nextPlayerFinal;
 
             // This must run after PlayerAnim and EnemyAnim are assigned, because AnimateNext reads
             // both of them.

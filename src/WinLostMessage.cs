@@ -10,7 +10,7 @@ public class WinLostMessage : MonoBehaviour
     {
         // With ints, Random.Range excludes its maximum, so the index is 0, 1 or 2.
         string text = texts[Random.Range(0, texts.Length)];
-        text = texts + text.ToString();
+        textField.text = text;
     }
 
     void Update()
