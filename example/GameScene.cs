@@ -37,25 +37,7 @@ public class GameScene
             emoji.emoticonsType = new[] { "smiley", "troll", "positive", "rich", "angry" };
         });
         gm._destroyCourt = Host.Add<DestroyCourt>(new GameObject("DestroyCourt"));
-        gm._shopManager = scene.shopManager = Host.Add<ShopManager>(new GameObject("ShopManager"), shop =>
-        {
-            shop._shopMenu = Host.Add<ShopMenu>(new GameObject("ShopMenu"));
-            shop.ballForceScript = Host.Add<BallConstantForce>(new GameObject("BallForce"));
-            shop.skinParent = new GameObject("SkinParent");
-            shop.randomParent = new GameObject("RandomParent");
-            shop.watchRVButton = LabelledButton("WatchRVButton");
-            shop.watchRVBallButton = LabelledButton("WatchRVBallButton");
-            shop.watchRVBallcustomSkinModels = LabelledButton("WatchRVCustomSkinButton");
-            shop.watchRVcustomHatsModelsButton = LabelledButton("WatchRVHatButton");
-            shop.watchRVcustomGlassesModelsButton = LabelledButton("WatchRVGlassesButton");
-            // Slot 0 of the skins stands for the custom character.
-            shop.skinModels.Add(new ShopSkinsInfo { playerModel = Character("Skin0") });
-            shop.skinModels.Add(new ShopSkinsInfo { playerModel = Character("Skin1") });
-            shop.customSkinModels.Add(new CustomSkinInfo { playerModel = Character("Custom0") });
-            shop.customHatsModels.Add(new CustomHatsInfo { hatModel = Prefab("Hat0") });
-            shop.customGlassesModels.Add(new CustomGlassesInfo { glassesModel = Prefab("Glasses0") });
-            shop.ballSkins.Add(new BallInfo { ballModel = Prefab("Ball0"), ballFeverModel = Prefab("Ball0Fever") });
-        });
+        gm._shopManager = scene.shopManager = Shop();
 
         scene.ground = Trigger("Ground", "Ground");
         scene.netsArea = Trigger("NetsArea", "NetsArea");
@@ -90,6 +72,33 @@ public class GameScene
         scene.playerCourt = Host.Add<ScorePoint>(new GameObject("PlayerCourt"), court => court.playerID = 2);
         scene.enemyCourt = Host.Add<ScorePoint>(new GameObject("EnemyCourt"), court => court.playerID = 1);
         return scene;
+    }
+
+    /// <summary>
+    /// The shop with one entry in each list but the skins, where slot 0 stands for the custom
+    /// character.
+    /// </summary>
+    public static ShopManager Shop()
+    {
+        return Host.Add<ShopManager>(new GameObject("ShopManager"), shop =>
+        {
+            shop._shopMenu = Host.Add<ShopMenu>(new GameObject("ShopMenu"));
+            shop.ballForceScript = Host.Add<BallConstantForce>(new GameObject("BallForce"));
+            shop.skinParent = new GameObject("SkinParent");
+            shop.randomParent = new GameObject("RandomParent");
+            shop.watchRVButton = LabelledButton("WatchRVButton");
+            shop.watchRVBallButton = LabelledButton("WatchRVBallButton");
+            shop.watchRVBallcustomSkinModels = LabelledButton("WatchRVCustomSkinButton");
+            shop.watchRVcustomHatsModelsButton = LabelledButton("WatchRVHatButton");
+            shop.watchRVcustomGlassesModelsButton = LabelledButton("WatchRVGlassesButton");
+            // Slot 0 of the skins stands for the custom character.
+            shop.skinModels.Add(new ShopSkinsInfo { playerModel = Character("Skin0") });
+            shop.skinModels.Add(new ShopSkinsInfo { playerModel = Character("Skin1") });
+            shop.customSkinModels.Add(new CustomSkinInfo { playerModel = Character("Custom0") });
+            shop.customHatsModels.Add(new CustomHatsInfo { hatModel = Prefab("Hat0") });
+            shop.customGlassesModels.Add(new CustomGlassesInfo { glassesModel = Prefab("Glasses0") });
+            shop.ballSkins.Add(new BallInfo { ballModel = Prefab("Ball0"), ballFeverModel = Prefab("Ball0Fever") });
+        });
     }
 
     /// <summary>

@@ -33,7 +33,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Adds a script as a scene file holds it: every unset engine-object field gets a fresh
-        /// object of its own (a GameObject hidden, an array three), wire sets the rest, then the
+        /// object of its own (a GameObject hidden, an array three), other unset lists, arrays and
+        /// strings come empty, as the engine deserializes them; wire sets the rest, then the
         /// script wakes with its object.
         /// </summary>
         public static T Add<T>(GameObject go, Action<T> wire = null) where T : MonoBehaviour
@@ -45,7 +46,7 @@ namespace UnityEngine
             {
                 Type type = field.FieldType;
                 object value = field.GetValue(script);
-                if (type.IsArray && (value as Array)?.Length is null or 0 && Fresh(type.GetElementType(), field.Name) != null)
+                if (type.IsArray && (value as Array)?.Length is null or 0 && Fillable(type.GetElementType()))
                 {
                     var array = Array.CreateInstance(type.GetElementType(), 3);
                     for (int i = 0; i < array.Length; i++)
@@ -53,7 +54,7 @@ namespace UnityEngine
                     field.SetValue(script, array);
                 }
                 else if (value is null)
-                    field.SetValue(script, Fresh(type, field.Name));
+                    field.SetValue(script, Fillable(type) ? Fresh(type, field.Name) : Empty(type));
             }
             wire?.Invoke(script);
             go.activeSelf = active;
@@ -61,10 +62,19 @@ namespace UnityEngine
             return script;
         }
 
+        static object Empty(Type type)
+        {
+            if (type == typeof(string))
+                return "";
+            if (type.IsArray)
+                return Array.CreateInstance(type.GetElementType(), 0);
+            return typeof(IList).IsAssignableFrom(type) ? Activator.CreateInstance(type) : null;
+        }
+
+        static bool Fillable(Type type) => type.Assembly == typeof(Host).Assembly && !type.IsAbstract && typeof(Object).IsAssignableFrom(type);
+
         static object Fresh(Type type, string name)
         {
-            if (type.Assembly != typeof(Host).Assembly || type.IsAbstract || !typeof(Object).IsAssignableFrom(type))
-                return null;
             if (type == typeof(GameObject))
                 return new GameObject(name) { activeSelf = false };
             if (typeof(Component).IsAssignableFrom(type))
