@@ -658,4 +658,342 @@ public class JobTests : GameTest
         go.AddComponent<Button>();
         return go;
     }
+
+    [Fact]
+    public void TournamentLadder()
+    {
+        EnterScene(3);
+        NewTournamentSystem ladder = Ladder(position: 3, wins: 3);
+        Host.Frame();
+
+        Assert.Equal(new[] { "Player" }, ladder.playerParent3.transform.Cast<Transform>().Select(t => t.name));
+        Assert.Equal("Enemy0", ladder.enemyName5.text);
+        Assert.Equal("Enemy4", ladder.enemyName1.text);
+        Assert.Equal(new[] { "Loose", "Loose", "Loose", null, null }, Opponents(ladder).Select(a => a.lastPlayed));
+        Assert.Equal("Win", ladder.theCharacterAnimator.lastPlayed);
+
+        Host.Run(1.6f);
+        Assert.Equal("playerUpStairs", ladder.playerParent3.GetComponent<Animator>().lastPlayed);
+        Assert.Equal("enemyFallDown", ladder.enemyParent3.GetComponent<Animator>().lastPlayed);
+        Host.Run(0.8f);
+        Assert.True(ladder.canvasNextEnemy2.activeSelf);
+        Host.Run(2.1f);
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    /// <summary>
+    /// The ladder scene with ten opponents in the list and an Animator on every stair.
+    /// </summary>
+    internal static NewTournamentSystem Ladder(int position, int wins)
+    {
+        PlayerPrefs.SetInt("playerTournamentPosition", position);
+        PlayerPrefs.SetInt("totalWins", wins);
+        NewTournamentList list = Host.Add<NewTournamentList>(new GameObject("List"));
+        for (int i = 0; i < 10; i++)
+            list.newtournamentModels.Add(new TornamentSpace { enemyModel = GameScene.Character("Enemy" + i), enemyName = "Enemy" + i });
+        GameObject background = Background();
+        return Host.Add<NewTournamentSystem>(new GameObject("Ladder"), t =>
+        {
+            t.newTournamentList = list;
+            t.skinModels = new[] { GameScene.Character("Player") };
+            t.changeBackground = background;
+            t.playerParent1 = Stair("PlayerStair1");
+            t.playerParent2 = Stair("PlayerStair2");
+            t.playerParent3 = Stair("PlayerStair3");
+            t.playerParent4 = Stair("PlayerStair4");
+            t.playerParent5 = Stair("PlayerStair5");
+            t.enemyParent1 = Stair("EnemyStair1");
+            t.enemyParent2 = Stair("EnemyStair2");
+            t.enemyParent3 = Stair("EnemyStair3");
+            t.enemyParent4 = Stair("EnemyStair4");
+            t.enemyParent5 = Stair("EnemyStair5");
+        });
+    }
+
+    internal static Animator[] Opponents(NewTournamentSystem ladder) =>
+        new[] { ladder.enemyParent1, ladder.enemyParent2, ladder.enemyParent3, ladder.enemyParent4, ladder.enemyParent5 }
+            .Select(stair => stair.transform.Cast<Transform>().Single().GetComponent<Animator>()).ToArray();
+
+    static GameObject Stair(string name)
+    {
+        GameObject stair = GameScene.Animated(name);
+        stair.SetActive(true);
+        return stair;
+    }
+
+    static GameObject Background()
+    {
+        var background = new GameObject("Background");
+        background.AddComponent<Camera>();
+        Host.Add<LerpColor>(background, l => l.theColors = new[] { new Color(1, 0, 0), new Color(0, 0, 1) });
+        return background;
+    }
+
+    static void EnterScene(int index)
+    {
+        SceneManager.LoadScene(index);
+        Host.Frame();
+    }
+
+    [Fact]
+    public void TournamentRoster()
+    {
+        EnterScene(3);
+        PlayerPrefs.SetInt("playerTournamentPosition", 2);
+        PlayerPrefs.SetInt("totalWins", 5);
+        Host.Add<GameManager>(new GameObject("GameManager"));
+        foreach (string motor in new[] { "MotorHindgeCurrent", "MotorHindge", "MotorHindgeUpcoming" })
+            new GameObject(motor) { tag = motor }.AddComponent<HingeJoint>();
+        TournamentScene tournamentScene = Host.Add<TournamentScene>(new GameObject("TournamentScene"));
+        TornamentRoaster roster = Host.Add<TornamentRoaster>(new GameObject("Roster"), r =>
+        {
+            r.tournamentScene = true;
+            r.tournamentSceneScript = tournamentScene;
+            for (int i = 0; i < 7; i++)
+                r.tournamentModels.Add(new TornamentSpace { enemyModel = GameScene.Character("Enemy" + i), enemyName = "Enemy" + i });
+            r.currentName = Label("CurrentName");
+            r.nextName = Label("NextName");
+            r.rankCurent = Label("RankCurrent");
+            r.rankNext = Label("RankNext");
+        });
+        TournamentScript script = Host.Add<TournamentScript>(new GameObject("TournamentScript"), t =>
+        {
+            t.changeBackground = Background();
+            t.InstantLoadScene = Host.Add<LoadScene>(new GameObject("Loader"));
+        });
+        EmojiTornamentManager emoji = Host.Add<EmojiTornamentManager>(new GameObject("Emoji"));
+        TrophyScene trophy = Host.Add<TrophyScene>(new GameObject("Trophy"), t => t.PlayerAnim = GameScene.Animated("Winner"));
+        Host.Frame();
+
+        Assert.True(roster.crown1.activeSelf);
+        Assert.False(roster.crown2.activeSelf);
+        Assert.Equal("95", roster.rankCurent.GetComponent<TextMeshProUGUI>().text);
+        Assert.Equal("94", roster.rankNext.GetComponent<TextMeshProUGUI>().text);
+        GameObject current = roster.currentOponentParent.transform.Cast<Transform>().Single().gameObject;
+        GameObject next = roster.nextOponentParent.transform.Cast<Transform>().Single().gameObject;
+        Assert.Equal("Enemy4", current.name);
+        Assert.True(current.GetComponentsInChildren<Transform>(true).Where(t => t.name.StartsWith("Bandage")).All(t => t.gameObject.activeSelf));
+        Assert.Equal("Enemy5", next.name);
+        Assert.Equal("Idle", next.GetComponent<Animator>().lastPlayed);
+        Assert.Equal("Enemy6", roster.upcomingOponent.transform.Cast<Transform>().Single().name);
+        Assert.NotNull(emoji.position1.sprite);
+        Assert.Equal("TournamentWin", trophy.PlayerAnim.GetComponent<Animator>().lastPlayed);
+
+        Host.Run(2.1f);
+        Assert.True(script.CurrentPlayer.useMotor && script.NextPlayer.useMotor && script.UpcomingPlayer.useMotor);
+        Host.Run(0.3f);
+        Assert.False(script.NextPlayer.useMotor);
+        Assert.True(script.NextLevelName.activeSelf && script.NextEmoji.activeSelf);
+        Host.Run(3.1f);
+        Assert.True(script.FadeOut.activeSelf);
+        Host.Run(0.5f);
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    static GameObject Label(string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<TextMeshProUGUI>();
+        return go;
+    }
+
+    [Fact]
+    public void TournamentProgress()
+    {
+        PlayerPrefs.SetInt("totalTournamentsWon", 2);
+        PlayerPrefs.SetInt("totalEnemiesToDefeat", 1);
+        GetTournamentProgress progress = Host.Add<GetTournamentProgress>(new GameObject("Progress"));
+        Host.Frame();
+        Assert.Equal(2f / 3f, progress.progressBar.fillAmount, 3);
+        Assert.Equal("2", progress.level.text);
+        Assert.Contains(progress.countryFlag.sprite, progress.countries);
+
+        PlayerPrefs.SetInt("aftetTournament", 1);
+        progress = Host.Add<GetTournamentProgress>(new GameObject("Progress"));
+        Host.Frame();
+        Assert.Equal(0f, progress.progressBar.fillAmount);
+        Assert.Equal(0, PlayerPrefs.GetInt("aftetTournament"));
+    }
+
+    [Fact]
+    public void RewardScreenAndSceneButtons()
+    {
+        PlayerPrefs.SetInt("dollarsInThisGame", 100);
+        LoadNewSceneAfterDoubleReward reward = Host.Add<LoadNewSceneAfterDoubleReward>(new GameObject("Reward"), r => r.sceneID = 4);
+        Host.Frame();
+        Assert.Equal("$ 100", reward.dollarAmount.text);
+        Host.Run(1.6f);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+
+        DalmevanSauce.SetPlayerCohort("newTournament");
+        Host.Add<LoadNewSceneAfterDoubleReward>(new GameObject("Reward"), r => r.sceneID = 4);
+        Host.Run(1.6f);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        LoadScene loader = Host.Add<LoadScene>(new GameObject("Loader"));
+        Host.Run(1f);
+        loader.Reload();
+        Host.Run(1f);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+        EnterScene(2);
+        loader = Host.Add<LoadScene>(new GameObject("Loader"));
+        Host.Run(1.6f);
+        loader.Reload();
+        Host.Run(0.6f);
+        Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
+
+        SceneManagerScript buttons = Host.Add<SceneManagerScript>(new GameObject("Buttons"));
+        buttons.LoadNextScene();
+        Host.Frame();
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        buttons = Host.Add<SceneManagerScript>(new GameObject("Buttons"));
+        Enter(buttons, Tagged("Ball"));
+        Host.Frame();
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.True(buttons == null);
+        buttons = Host.Add<SceneManagerScript>(new GameObject("Buttons"));
+        buttons.ReloadScenes();
+        Host.Frame();
+        Assert.Equal("ControlsJoystickNormal", SceneManager.GetActiveScene().name);
+        loader = Host.Add<LoadScene>(new GameObject("Loader"));
+        loader.InstantReload();
+        Host.Frame();
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void Reactions()
+    {
+        GameScene scene = StartScene();
+        EmojiManager emoji = scene.gameManager._emojiManager;
+        emoji.ShowEmoticons(false);
+        emoji.ShowEmoticons(false);
+        Assert.Contains(emoji.position1.sprite, emoji.angryEmoticons);
+        Assert.Same(emoji.position1.sprite, emoji.enemyposition1.sprite);
+        Assert.Same(emoji.position3.sprite, emoji.enemyposition3.sprite);
+        Assert.True(emoji.enemyEmoticon.activeSelf);
+        Assert.False(emoji.playerEmoticon.activeSelf);
+        Assert.Equal(2, emoji.enemyEmoticon.GetComponent<Animator>().playCount);
+
+        scene.gameManager.isDebug = true;
+        scene.gameManager.showSmile = 1;
+        emoji.ShowEmoticons(true);
+        Assert.False(emoji.playerEmoticon.activeSelf);
+
+        RandomEmoji random = Host.Add<RandomEmoji>(new GameObject("RandomEmoji"));
+        WinLostMessage message = Host.Add<WinLostMessage>(new GameObject("Message"));
+        Host.Frame();
+        random.ChangeEmoji();
+        Assert.Contains(random.emojiImage.sprite, random.emojis);
+        Assert.Contains(random.randomMessage.text, random.randomMessageText);
+        Assert.Contains(message.textField.text, new[] { "Text1", "Text2", "TEXT THREE" });
+    }
+
+    [Fact]
+    public void BackgroundColour()
+    {
+        Color[] colors = { new Color(1, 0, 0), new Color(0, 1, 0), new Color(0, 0, 1) };
+        DalmevanSauce.SetPlayerCohort("colorChange");
+        PlayerPrefs.SetInt("currentGameBackgroundColor", 1);
+        var camera = new GameObject("Camera");
+        camera.AddComponent<Camera>();
+        LerpColor lerp = Host.Add<LerpColor>(camera, l => l.theColors = colors);
+        Host.Frame();
+        Camera cam = camera.GetComponent<Camera>();
+        Assert.Equal(CameraClearFlags.SolidColor, cam.clearFlags);
+        Assert.Equal(colors[1], cam.backgroundColor);
+        Assert.Equal(colors[1], RenderSettings.fogColor);
+
+        Host.PressKey(KeyCode.H);
+        Host.Frame();
+        Assert.True(lerp.lerpNow);
+        Host.Run(0.6f);
+        Assert.Equal(colors[lerp.color2], cam.backgroundColor);
+        Assert.Equal(colors[lerp.color2], RenderSettings.fogColor);
+
+        PlayerPrefs.SetInt("isDebug", 1);
+        PlayerPrefs.SetString("setHexBackgroundColor", "#00000080");
+        Host.Add<LerpColor>(camera, l => l.theColors = colors);
+        Host.Run(0.6f);
+        Assert.Equal(new Color(0, 0, 0, 128 / 255f), RenderSettings.fogColor);
+    }
+
+    [Fact]
+    public void EnemyName()
+    {
+        var names = Resources.Load<TextAsset>("playernames");
+        NameGenerator generator = Host.Add<NameGenerator>(new GameObject("Names"), n => n.nameText = names);
+        Host.Frame();
+        Assert.Contains(generator.playerName.text, names.text.Split('\n'));
+        Assert.NotEmpty(generator.enemyName);
+        Assert.Equal(generator.enemyName, generator.playerName.text);
+    }
+
+    [Fact]
+    public void VisualHelpers()
+    {
+        Rotate rotate = Host.Add<Rotate>(new GameObject("Rotate"), r => { r.Xspeed = 0; r.Zspeed = 0; });
+        ScaleDownscale pulse = Host.Add<ScaleDownscale>(new GameObject("Pulse"), p => p.LerpTime = 1);
+        ObjectsScaleUp grow = Host.Add<ObjectsScaleUp>(new GameObject("Grow"), g => g.LerpTime = 1);
+        TouchScale touch = Host.Add<TouchScale>(new GameObject("Touch"));
+        SmashPointLerp smashPoint = Host.Add<SmashPointLerp>(new GameObject("SmashPoint"), s => s.journeyLength = 10);
+        smashPoint.endMarker.position = new Vector3(10, 0, 0);
+        LineRenderRope rope = Host.Add<LineRenderRope>(new GameObject("Rope"), r => r.points = new[] { new GameObject("A").transform, new GameObject("B").transform });
+        rope.points[1].position = new Vector3(0, 2, 0);
+        var body = new GameObject("Thrown");
+        body.AddComponent<Rigidbody>();
+        Host.Add<RandomForce>(body);
+        ShopBall shopBall = Host.Add<ShopBall>(new GameObject("ShopBall"));
+        shopBall.gameObject.AddComponent<Rigidbody>();
+        RotateSlerp slerp = Host.Add<RotateSlerp>(new GameObject("Slerp"), s => s.speed = 1);
+        Host.Frame();
+
+        Assert.True(Quaternion.Angle(Quaternion.Euler(0, 5, 0), rotate.transform.rotation) < 0.1f);
+        Assert.Equal(2, rope.lineRenderer.positionCount);
+        AssertNear(new Vector3(0, 2, 0), rope.lineRenderer.GetPosition(1));
+        Vector3 thrown = body.GetComponent<Rigidbody>().velocity;
+        Assert.True(thrown.x >= -200 && thrown.x < 200 && thrown.y >= 50 && thrown.y < 300 && thrown.z >= -200 && thrown.z < 200);
+        Enter(shopBall, Tagged("BallShopGround"));
+        Assert.Equal(500, shopBall.GetComponent<Rigidbody>().velocity.y);
+
+        grow.ScaleMeUp();
+        Host.Tap();
+        Host.Run(0.5f);
+        Assert.InRange(pulse.transform.localScale.x, 1.9f, 2.1f);
+        Assert.InRange(grow.transform.localScale.x, 1.4f, 1.6f);
+        Assert.Equal(0.8f, touch.transform.localScale.x, 3);
+        Assert.InRange(smashPoint.transform.position.x, 0.4f, 0.6f);
+        Host.Run(1f);
+        Assert.InRange(pulse.transform.localScale.x, 1.9f, 2.1f);
+        Assert.InRange(grow.transform.localScale.x, 1.95f, 2f);
+        Host.Run(10f);
+        Assert.True(Quaternion.Angle(Quaternion.identity, slerp.transform.rotation) <= 30.5f);
+
+        GameObject character = Object.Instantiate(GameScene.Character("Beaten"));
+        Host.Add<UnhideBandages>(character).ShowBandage();
+        Assert.All(character.GetComponentsInChildren<Transform>(true).Where(t => t.name.StartsWith("Bandage")), t => Assert.True(t.gameObject.activeSelf));
+
+        ShopItemScale item = Host.Add<ShopItemScale>(new GameObject("Item"));
+        item.gameObject.SendMessage("OnTriggerEnter2D", new GameObject("Selector").AddComponent<Collider2D>());
+        Assert.Equal(1.2f, item.transform.localScale.x);
+        item.gameObject.SendMessage("OnTriggerExit2D", new GameObject("Selector").AddComponent<Collider2D>());
+        Assert.Equal(1f, item.transform.localScale.x);
+
+        RandomCourt courts = Host.Add<RandomCourt>(new GameObject("Courts"), c => c.defaultCourt.SetActive(true));
+        courts.NewRandomCourt(1);
+        Assert.False(courts.defaultCourt.activeSelf);
+        Assert.True(courts.objectPool[1].activeSelf);
+        PlayerPrefs.SetInt("courtIndex", 5);
+        courts.NewCourt(5);
+        Assert.True(courts.objectPool[0].activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("courtIndex"));
+
+        RoundManager first = Host.Add<RoundManager>(new GameObject("Round"));
+        RoundManager second = Host.Add<RoundManager>(new GameObject("Round"));
+        Host.Frame();
+        Assert.Same(first, RoundManager._roundManager);
+        Assert.True(second == null);
+        first.SetValue(3);
+        Assert.Equal(3, first.isRoundActive);
+    }
 }
