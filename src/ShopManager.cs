@@ -1553,11 +1553,11 @@ public class ShopManager : MonoBehaviour
                 {
                     currentString = "0/7";
                 }
-                else if (diference < 178400)// 2
+                else if (diference < 172800)// 2
                 {
                     currentString = "1/7";
                 }
-                else if (diference < 259400)// 3
+                else if (diference < 259200)// 3
                 {
                     currentString = "2/7";
                 }
@@ -1587,11 +1587,11 @@ public class ShopManager : MonoBehaviour
                 {
                     currentString = "0/14";
                 }
-                else if (diference < 178400)// 2
+                else if (diference < 172800)// 2
                 {
                     currentString = "1/14";
                 }
-                else if (diference < 259400)// 3
+                else if (diference < 259200)// 3
                 {
                     currentString = "2/14";
                 }
@@ -1619,7 +1619,7 @@ public class ShopManager : MonoBehaviour
                 {
                     currentString = "8/14";
                 }
-                else if(diference < 864600)// 10
+                else if(diference < 864000)// 10
                 {
                     currentString = "9/14";
                 }

@@ -115,12 +115,15 @@ public class RuleTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("needToUnlock2"));
     }
 
-    [Fact]
-    public void DayProgressCountsWholeDays()
+    [Theory]
+    [InlineData(Way.Day7, 175000, "2/7")]
+    [InlineData(Way.Day7, 259300, "3/7")]
+    [InlineData(Way.Day14, 864300, "10/14")]
+    public void DayProgressCountsWholeDays(Way goal, int secondsSinceFirstRun, string progress)
     {
-        ShopManager shop = StartWithGoal(Way.Day7, "firstTime", 200000);
+        ShopManager shop = StartWithGoal(goal, "firstTime", secondsSinceFirstRun);
         shop.NextCharacter(2);
-        Assert.Equal("2/7", shop.progressionText.text);
+        Assert.Equal(progress, shop.progressionText.text);
     }
 
     /// <summary>
