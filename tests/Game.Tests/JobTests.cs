@@ -588,16 +588,6 @@ public class JobTests : GameTest
         Assert.All(scene.shopManager.ballSkins, b => Assert.False(b.needToUnlock));
     }
 
-    static void LockedItems(ShopManager shop)
-    {
-        AddSkin(shop, ShopSkinsInfo.UnlockWay.UnlockRV);
-        AddSkin(shop, ShopSkinsInfo.UnlockWay.Win100matches);
-        shop.ballSkins.Add(new BallInfo { ballModel = GameScene.Prefab("Ball1"), ballFeverModel = GameScene.Prefab("Ball1Fever"), needToUnlock = true, unlockType = BallInfo.UnlockWay.UnlockRV });
-        shop.customSkinModels.Add(new CustomSkinInfo { playerModel = GameScene.Character("Custom1"), needToUnlock = true, unlockType = CustomSkinInfo.UnlockWay.UnlockRV });
-        shop.customHatsModels.Add(new CustomHatsInfo { hatModel = GameScene.Prefab("Hat1"), needToUnlock = true, unlockType = CustomHatsInfo.UnlockWay.UnlockRV });
-        shop.customGlassesModels.Add(new CustomGlassesInfo { glassesModel = GameScene.Prefab("Glasses1"), needToUnlock = true, unlockType = CustomGlassesInfo.UnlockWay.UnlockRV });
-    }
-
     static void AssertAllOwned(ShopManager shop)
     {
         Assert.All(shop.skinModels, s => Assert.False(s.needToUnlock));
@@ -642,23 +632,6 @@ public class JobTests : GameTest
         Assert.Equal(1, DalmevanSauce.CrossPromoShown);
     }
 
-    static IapManager Store() => Host.Add<IapManager>(new GameObject("Store"), iap =>
-    {
-        iap.buttonNoads = Clickable("ButtonNoAds");
-        iap.buttonSkin = Clickable("ButtonSkin");
-        iap.buttonCustom = Clickable("ButtonCustom");
-        iap.buttonBall = Clickable("ButtonBall");
-        iap.buttonPremium = Clickable("ButtonPremium");
-        iap.buttonNoads.SetActive(true);
-    });
-
-    static GameObject Clickable(string name)
-    {
-        var go = new GameObject(name);
-        go.AddComponent<Button>();
-        return go;
-    }
-
     [Fact]
     public void TournamentLadder()
     {
@@ -681,60 +654,6 @@ public class JobTests : GameTest
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
     }
 
-    /// <summary>
-    /// The ladder scene with ten opponents in the list and an Animator on every stair.
-    /// </summary>
-    internal static NewTournamentSystem Ladder(int position, int wins)
-    {
-        PlayerPrefs.SetInt("playerTournamentPosition", position);
-        PlayerPrefs.SetInt("totalWins", wins);
-        NewTournamentList list = Host.Add<NewTournamentList>(new GameObject("List"));
-        for (int i = 0; i < 10; i++)
-            list.newtournamentModels.Add(new TornamentSpace { enemyModel = GameScene.Character("Enemy" + i), enemyName = "Enemy" + i });
-        GameObject background = Background();
-        return Host.Add<NewTournamentSystem>(new GameObject("Ladder"), t =>
-        {
-            t.newTournamentList = list;
-            t.skinModels = new[] { GameScene.Character("Player") };
-            t.changeBackground = background;
-            t.playerParent1 = Stair("PlayerStair1");
-            t.playerParent2 = Stair("PlayerStair2");
-            t.playerParent3 = Stair("PlayerStair3");
-            t.playerParent4 = Stair("PlayerStair4");
-            t.playerParent5 = Stair("PlayerStair5");
-            t.enemyParent1 = Stair("EnemyStair1");
-            t.enemyParent2 = Stair("EnemyStair2");
-            t.enemyParent3 = Stair("EnemyStair3");
-            t.enemyParent4 = Stair("EnemyStair4");
-            t.enemyParent5 = Stair("EnemyStair5");
-        });
-    }
-
-    internal static Animator[] Opponents(NewTournamentSystem ladder) =>
-        new[] { ladder.enemyParent1, ladder.enemyParent2, ladder.enemyParent3, ladder.enemyParent4, ladder.enemyParent5 }
-            .Select(stair => stair.transform.Cast<Transform>().Single().GetComponent<Animator>()).ToArray();
-
-    static GameObject Stair(string name)
-    {
-        GameObject stair = GameScene.Animated(name);
-        stair.SetActive(true);
-        return stair;
-    }
-
-    static GameObject Background()
-    {
-        var background = new GameObject("Background");
-        background.AddComponent<Camera>();
-        Host.Add<LerpColor>(background, l => l.theColors = new[] { new Color(1, 0, 0), new Color(0, 0, 1) });
-        return background;
-    }
-
-    static void EnterScene(int index)
-    {
-        SceneManager.LoadScene(index);
-        Host.Frame();
-    }
-
     [Fact]
     public void TournamentRoster()
     {
@@ -751,10 +670,10 @@ public class JobTests : GameTest
             r.tournamentSceneScript = tournamentScene;
             for (int i = 0; i < 7; i++)
                 r.tournamentModels.Add(new TornamentSpace { enemyModel = GameScene.Character("Enemy" + i), enemyName = "Enemy" + i });
-            r.currentName = Label("CurrentName");
-            r.nextName = Label("NextName");
-            r.rankCurent = Label("RankCurrent");
-            r.rankNext = Label("RankNext");
+            r.currentName = With<TextMeshProUGUI>("CurrentName");
+            r.nextName = With<TextMeshProUGUI>("NextName");
+            r.rankCurent = With<TextMeshProUGUI>("RankCurrent");
+            r.rankNext = With<TextMeshProUGUI>("RankNext");
         });
         TournamentScript script = Host.Add<TournamentScript>(new GameObject("TournamentScript"), t =>
         {
@@ -788,13 +707,6 @@ public class JobTests : GameTest
         Assert.True(script.FadeOut.activeSelf);
         Host.Run(0.5f);
         Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
-    }
-
-    static GameObject Label(string name)
-    {
-        var go = new GameObject(name);
-        go.AddComponent<TextMeshProUGUI>();
-        return go;
     }
 
     [Fact]

@@ -223,14 +223,7 @@ public class RuleTests : GameTest
     [Fact]
     public void RewardedVideosUnlockOnlyAfterAReward()
     {
-        GameScene scene = StartScene(shop: s =>
-        {
-            AddSkin(s, Way.UnlockRV);
-            s.ballSkins.Add(new BallInfo { ballModel = GameScene.Prefab("Ball1"), ballFeverModel = GameScene.Prefab("Ball1Fever"), needToUnlock = true, unlockType = BallInfo.UnlockWay.UnlockRV });
-            s.customSkinModels.Add(new CustomSkinInfo { playerModel = GameScene.Character("Custom1"), needToUnlock = true, unlockType = CustomSkinInfo.UnlockWay.UnlockRV });
-            s.customHatsModels.Add(new CustomHatsInfo { hatModel = GameScene.Prefab("Hat1"), needToUnlock = true, unlockType = CustomHatsInfo.UnlockWay.UnlockRV });
-            s.customGlassesModels.Add(new CustomGlassesInfo { glassesModel = GameScene.Prefab("Glasses1"), needToUnlock = true, unlockType = CustomGlassesInfo.UnlockWay.UnlockRV });
-        });
+        GameScene scene = StartScene(shop: LockedItems);
         ShopManager shop = scene.shopManager;
         shop.NextCharacter(2);
 
@@ -276,12 +269,7 @@ public class RuleTests : GameTest
     [Fact]
     public void EachPackUnlocksItsItemsAndTheFlagsAreReadBackByTheNextStore()
     {
-        GameScene scene = StartScene(shop: s =>
-        {
-            AddSkin(s, Way.UnlockRV);
-            s.ballSkins.Add(new BallInfo { ballModel = GameScene.Prefab("Ball1"), ballFeverModel = GameScene.Prefab("Ball1Fever"), needToUnlock = true, unlockType = BallInfo.UnlockWay.UnlockRV });
-            s.customHatsModels.Add(new CustomHatsInfo { hatModel = GameScene.Prefab("Hat1"), needToUnlock = true, unlockType = CustomHatsInfo.UnlockWay.UnlockRV });
-        });
+        GameScene scene = StartScene(shop: LockedItems);
         ShopManager shop = scene.shopManager;
         IapManager store = Store();
         Host.Frame();
@@ -312,16 +300,6 @@ public class RuleTests : GameTest
         Assert.False(store.buttonBall.GetComponent<UnityEngine.UI.Button>().enabled);
     }
 
-    static IapManager Store() => Host.Add<IapManager>(new GameObject("Store"), iap =>
-    {
-        foreach (var field in typeof(IapManager).GetFields().Where(f => f.Name.StartsWith("button")))
-        {
-            var button = new GameObject(field.Name);
-            button.AddComponent<UnityEngine.UI.Button>();
-            field.SetValue(iap, button);
-        }
-    });
-
     [Theory]
     [InlineData(6, 0, 1, 0)]
     [InlineData(5, 1, 1, 1)]
@@ -331,12 +309,12 @@ public class RuleTests : GameTest
     [InlineData(1, 5, 5, 4)]
     public void TheLadderPlacesThePlayerOnTheStairOfItsPosition(int position, int wins, int stair, int beaten)
     {
-        NewTournamentSystem ladder = JobTests.Ladder(position, wins);
+        NewTournamentSystem ladder = Ladder(position, wins);
         Host.Frame();
         GameObject[] stairs = { ladder.playerParent1, ladder.playerParent2, ladder.playerParent3, ladder.playerParent4, ladder.playerParent5 };
         Assert.Single(stairs[stair - 1].transform.Cast<Transform>());
         Assert.Equal("Enemy0", ladder.enemyName5.text);
-        Assert.Equal(beaten, JobTests.Opponents(ladder).Count(a => a.lastPlayed == "Loose"));
+        Assert.Equal(beaten, Opponents(ladder).Count(a => a.lastPlayed == "Loose"));
         Assert.Equal(position < 5 ? "Win" : null, ladder.theCharacterAnimator.lastPlayed);
         Assert.Equal(position == 2 ? 1 : 0, PlayerPrefs.GetInt("prepareForWin"));
 
@@ -348,7 +326,7 @@ public class RuleTests : GameTest
     public void NinetyNineWinsStartTheLadderAgain()
     {
         PlayerPrefs.SetInt("totalTournamentsWon", 19);
-        NewTournamentSystem ladder = JobTests.Ladder(position: 2, wins: 99);
+        NewTournamentSystem ladder = Ladder(position: 2, wins: 99);
         Host.Frame();
         Assert.Equal(6, ladder.tournamentPosition);
         Assert.Single(ladder.playerParent1.transform.Cast<Transform>());
