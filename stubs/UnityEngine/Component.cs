@@ -48,7 +48,6 @@ namespace UnityEngine
         internal double resumeAt;
         internal bool realtime;
         internal int frameYielded;
-        internal Coroutine waitingFor;
         internal bool done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)

@@ -205,8 +205,6 @@ namespace UnityEngine
         {
             if (c.frameYielded >= frameCount)
                 return false;
-            if (c.waitingFor != null)
-                return c.waitingFor.done;
             double now = c.realtime ? Time.unscaledTime : Time.scaledTime;
             return now + 1e-5 >= c.resumeAt;
         }
@@ -216,7 +214,6 @@ namespace UnityEngine
         /// </summary>
         static void Step(Coroutine c)
         {
-            c.waitingFor = null;
             c.resumeAt = 0;
             c.realtime = false;
             c.frameYielded = frameCount;
@@ -233,9 +230,6 @@ namespace UnityEngine
                     case IEnumerator nested:
                         c.stack.Push(nested);
                         continue;
-                    case Coroutine other:
-                        c.waitingFor = other;
-                        return;
                     case WaitForSeconds wait:
                         c.resumeAt = Time.scaledTime + wait.seconds;
                         return;

@@ -106,7 +106,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsPublic && !f.IsInitOnly && !f.IsNotSerialized)
+                    if (f.IsPublic && !f.IsInitOnly)
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
@@ -134,7 +134,7 @@ namespace UnityEngine
                     copy.Add(CopyValue(item, map));
                 return copy;
             }
-            if (value != null && value.GetType().IsClass && value.GetType().IsSerializable && !(value is string) && !(value is Delegate))
+            if (value != null && value.GetType().IsClass && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !(value is string) && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(value.GetType());
                 CopyFields(value, copy, map);

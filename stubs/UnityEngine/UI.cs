@@ -52,20 +52,11 @@ namespace UnityEngine.Purchasing
 {
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        PurchasingUnavailable
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
-        ExistingPurchasePending,
-        ProductUnavailable,
-        SignatureInvalid,
-        UserCancelledPurchase,
-        PaymentDeclined,
-        DuplicateTransaction,
-        Unknown
+        PurchasingUnavailable
     }
 }
