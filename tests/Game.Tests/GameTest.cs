@@ -16,6 +16,11 @@ public abstract class GameTest
 {
     protected const string AdUnit = "rewarded_video";
 
+    /// <summary>
+    /// Seeds for Random.InitState that make DestroyCourt's 50% roll break the court, or hold.
+    /// </summary>
+    protected const int RollBreaks = 0, RollHolds = 1;
+
     protected GameTest()
     {
         Host.Reset();

@@ -12,8 +12,6 @@ using Xunit;
 /// </summary>
 public class JobTests : GameTest
 {
-    const int RollBreaks = 0;
-
     [Fact]
     public void Boot()
     {

@@ -195,14 +195,18 @@ public class RuleTests : GameTest
     [Fact]
     public void TheCourtFallsOnlyInItsCohortOnceAfterAHardSmashInAStartedGame()
     {
-        Assert.False(Crumble("", smashHard: true, tapFirst: true, seed: 0).breakedCourt.activeSelf);
-        Assert.False(Crumble("crumblingCourts", smashHard: false, tapFirst: true, seed: 0).breakedCourt.activeSelf);
-        Assert.False(Crumble("crumblingCourts", smashHard: true, tapFirst: false, seed: 0).breakedCourt.activeSelf);
+        DestroyCourt plain = Crumble("", smashHard: true, tapFirst: true, seed: RollBreaks);
+        plain.ballSmatchedHard = true;
+        Random.InitState(RollBreaks);
+        plain.DestroyIt();
+        Assert.False(plain.breakedCourt.activeSelf || plain.destroyed);
+        Assert.False(Crumble("crumblingCourts", smashHard: false, tapFirst: true, seed: RollBreaks).breakedCourt.activeSelf);
+        Assert.False(Crumble("crumblingCourts", smashHard: true, tapFirst: false, seed: RollBreaks).breakedCourt.activeSelf);
 
-        DestroyCourt court = Crumble("crumblingCourts", smashHard: true, tapFirst: true, seed: 1);
+        DestroyCourt court = Crumble("crumblingCourts", smashHard: true, tapFirst: true, seed: RollHolds);
         Assert.True(court.destroyed);
         Assert.False(court.breakedCourt.activeSelf);
-        Random.InitState(0);
+        Random.InitState(RollBreaks);
         court.DestroyIt();
         Assert.False(court.breakedCourt.activeSelf);
         Assert.Equal(1f, Time.timeScale);
