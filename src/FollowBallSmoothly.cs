@@ -49,7 +49,8 @@ public class FollowBallSmoothly : MonoBehaviour
     void Update()
     {
         // Offsets re-roll every 0.5 s once the first tap has started the timer.
-        timer += Time.deltaTime;
+        if (timerActive)
+            timer += Time.deltaTime;
 
         if (Input.GetMouseButtonDown(0))
         {

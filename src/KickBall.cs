@@ -157,6 +157,7 @@ public class KickBall : MonoBehaviour
             if (collisionBall)
             {
                 collisionBall = false;
+                collisiontime = 0;
             }
         }
     }

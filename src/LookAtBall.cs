@@ -16,8 +16,8 @@ public class LookAtBall : MonoBehaviour
 
     public void TryToFindTarget()
     {
-        // This sets the target to this object's own transform.
-        target = GetComponent<Transform>();
+        // The ball is found by its tag.
+        target = GameObject.FindWithTag("Ball").transform;
     }
 
     void Update()

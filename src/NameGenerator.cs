@@ -27,8 +27,8 @@ public class NameGenerator : MonoBehaviour
     public void SetupNames()
     {
         // Splitting on '\n' leaves any '\r' at the end of a name when the file has CRLF line
-        // endings.
-        var lines = nameText.text.Split("\n"[0]);
+        // endings. A trailing newline is trimmed first, so it adds no empty name.
+        var lines = nameText.text.TrimEnd("\n"[0]).Split("\n"[0]);
         // Parse to the target list line by line
         foreach (var line in lines)
         {

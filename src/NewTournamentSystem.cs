@@ -260,6 +260,7 @@ public class NewTournamentSystem : MonoBehaviour
 
         if (tournamentPosition < 2)
         {
+            enemy5.GetComponent<Animator>().Play("Loose");
             theCharacterAnimator.Play("Win");
         }
 

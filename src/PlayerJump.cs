@@ -283,6 +283,7 @@ public class PlayerJump : MonoBehaviour
                         JumpEffect.Emit(40);
                         GameManager._theGamemanagerInstance._audioManager.PlaySoundEffect("jumpSounds");
                         GameManager._theGamemanagerInstance.IncreaseJumps();
+                        grounded = false;
                     }
 
                    

@@ -40,6 +40,7 @@ public class ScaleDownscale : MonoBehaviour
             elapsedTime += Time.deltaTime;
             yield return null;
         }
+        transform.localScale = currentScale;
         // Each cycle starts a new coroutine rather than looping, re-reading the scale as its start
         // point.
         StartCoroutine(scaleCube(LerpTime, ScaleTo));

@@ -318,16 +318,14 @@ public class ShopManager : MonoBehaviour
                     break;
                 case "Win100matches":
                     skinModels[i].unlockType = ShopSkinsInfo.UnlockWay.Win100matches;
-                     // Thresholds used here are compared as written; the progress label for the
-                     // same goal can use a different target.
-                     if(GameManager._theGamemanagerInstance.totalWins >= 97)// try with 97 check
+                     if(GameManager._theGamemanagerInstance.totalWins >= 100)
                     {
                          AchievementUnlockCheck(i);
                     }
                     break;   
                 case "UseSuperSmash50times":
                     skinModels[i].unlockType = ShopSkinsInfo.UnlockWay.UseSuperSmash50times;
-                    if(GameManager._theGamemanagerInstance.smatches >= 2)
+                    if(GameManager._theGamemanagerInstance.smatches >= 50)
                     {
                         print("#supersmash 50");
                          AchievementUnlockCheck(i);
@@ -441,8 +439,13 @@ public class ShopManager : MonoBehaviour
             }
         }
 
-        // This one-time flag forces every list to be saved again once per install, overwriting the
-        // stored unlock state with the values held in memory at that moment.
+         // Custom characters, hats and glasses are loaded after the main skins because each of
+         // them can call SaveDefaults, which writes the skin and ball lists as well.
+         SetupModelCustomCharacters();
+         SetupHats();
+         SetupGlasses();
+        // This one-time flag forces every list to be saved again once per install, once every list
+        // holds its stored unlock state.
         if (PlayerPrefs.GetInt("newUpdate1.7") == 0)
         {
             PlayerPrefs.SetInt("newUpdate1.7",1);
@@ -450,11 +453,6 @@ public class ShopManager : MonoBehaviour
             SaveDefaults();
 
         }
-         // Custom characters, hats and glasses are loaded after the main skins because each of
-         // them can call SaveDefaults, which writes the skin and ball lists as well.
-         SetupModelCustomCharacters();
-         SetupHats();
-         SetupGlasses();
     }
 
     /// <summary>
@@ -1465,14 +1463,15 @@ public class ShopManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The random scene always indexes the main skin list, so slot 0 spawns the main list's entry
-    /// rather than the custom character.
+    /// The random scene spawns the saved skin; slot 0 stands for the saved custom character.
     /// </summary>
     public void SpawnRandomSceneCurrentCharacter()
     {
          currentCharaterSkin = PlayerPrefs.GetInt("currentCharaterSkin");
          currentCustomCharacterSkin = PlayerPrefs.GetInt("currentCustomCharacterSkin");
         GameObject myCharacter= skinModels[currentCharaterSkin].playerModel;
+        if (currentCharaterSkin == 0)
+            myCharacter = customSkinModels[currentCustomCharacterSkin].playerModel;
         
         GameObject character = Instantiate(myCharacter);
         character.transform.parent = randomParent.transform;
@@ -1852,7 +1851,7 @@ public class ShopManager : MonoBehaviour
         }
         else if (customSkinModels[ID].needToUnlock == true && customSkinModels[ID].unlockType == CustomSkinInfo.UnlockWay.UnlockRV)
         {
-            selectcustomSkinModelsButton.SetActive(true);
+            selectcustomSkinModelsButton.SetActive(false);
             unlockButtoncustomSkinModels.SetActive(false);
             watchRVBallcustomSkinModels.SetActive(true);
             selectedcustomSkinModelsButton.SetActive(false);
@@ -1921,7 +1920,7 @@ public class ShopManager : MonoBehaviour
         }
         else if (customHatsModels[ID].needToUnlock == true && customHatsModels[ID].unlockType == CustomHatsInfo.UnlockWay.UnlockRV)
         {
-            selectcustomHatsModelsButton.SetActive(true);
+            selectcustomHatsModelsButton.SetActive(false);
             unlockButtoncustomHatsModels.SetActive(false);
             watchRVcustomHatsModelsButton.SetActive(true);
             selectedcustomHatsModelsButton.SetActive(false);
@@ -1983,7 +1982,7 @@ public class ShopManager : MonoBehaviour
         }
         else if (customGlassesModels[ID].needToUnlock == true && customGlassesModels[ID].unlockType == CustomGlassesInfo.UnlockWay.UnlockRV)
         {
-            selectcustomGlassesModelsButton.SetActive(true);
+            selectcustomGlassesModelsButton.SetActive(false);
             unlockButtoncustomGlassesModels.SetActive(false);
             watchRVcustomGlassesModelsButton.SetActive(true);
             selectedcustomGlassesModelsButton.SetActive(false);

@@ -12,6 +12,7 @@ public class SmashPointLerp : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		startTime = Time.time;
 	}
 	  void FixedUpdate ()
 	{
@@ -29,9 +30,9 @@ if(loop == false)
 		if(loop == true)
 		{
 		// PingPong sends t back and forth between 0 and journeyLength/speed. For example, a length
-		// of 2 and a speed of 1 make t run from 0 to 2 and back.
+		// of 2 and a speed of 1 make t run from 0 to 2 and back; t * speed is the distance covered.
 		float t = Mathf.PingPong(Time.time - startTime, journeyLength/speed);
-		transform.position = Vector3.Lerp(startMarker.position, endMarker.position, t / journeyLength);
+		transform.position = Vector3.Lerp(startMarker.position, endMarker.position, t * speed / journeyLength);
 		}
 	}
 }

@@ -17,7 +17,8 @@ public class TouchScale : MonoBehaviour
         }
         if (Input.GetMouseButtonUp(0))
         {
-            transform.localScale += new Vector3(-0.1f, -0.1f, -0.1f * (Time.deltaTime * speed));
+            // Release grows it back.
+            transform.localScale += new Vector3(0.1f, 0.1f, 0.1f * (Time.deltaTime * speed));
         }
     }
 

@@ -23,6 +23,7 @@ public class RuleTests : GameTest
             s.ballSkins.Add(new BallInfo { ballModel = GameScene.Prefab("Ball1"), ballFeverModel = GameScene.Prefab("Ball1Fever"), needToUnlock = true, unlockType = BallInfo.UnlockWay.UnlockRV, unlockRuleText = "watch" });
             s.customSkinModels.Add(new CustomSkinInfo { playerModel = GameScene.Character("Custom1"), needToUnlock = true, unlockType = CustomSkinInfo.UnlockWay.UnlockRV });
             s.customHatsModels.Add(new CustomHatsInfo { hatModel = GameScene.Prefab("Hat1"), needToUnlock = true, unlockType = CustomHatsInfo.UnlockWay.UnlockRV });
+            s.customGlassesModels.Add(new CustomGlassesInfo { glassesModel = GameScene.Prefab("Glasses1"), needToUnlock = true, unlockType = CustomGlassesInfo.UnlockWay.UnlockRV });
         });
         ShopManager shop = scene.shopManager;
 
@@ -50,12 +51,16 @@ public class RuleTests : GameTest
         Assert.True(shop.selectedBallButton.activeSelf);
         Assert.False(shop.watchRVBallButton.activeSelf || shop.selectBallButton.activeSelf);
 
+        // A locked reward-video item offers the video, never a free select.
         shop.NextCustomSkin(1);
         Assert.True(shop.watchRVBallcustomSkinModels.activeSelf);
-        Assert.False(shop.selectedcustomSkinModelsButton.activeSelf);
+        Assert.False(shop.selectedcustomSkinModelsButton.activeSelf || shop.selectcustomSkinModelsButton.activeSelf);
         shop.NextHat(1);
         Assert.True(shop.watchRVcustomHatsModelsButton.activeSelf);
-        Assert.False(shop.selectedcustomHatsModelsButton.activeSelf || shop.unlockButtonHatModelsPaid.activeSelf);
+        Assert.False(shop.selectedcustomHatsModelsButton.activeSelf || shop.unlockButtonHatModelsPaid.activeSelf || shop.selectcustomHatsModelsButton.activeSelf);
+        shop.NextGlasses(1);
+        Assert.True(shop.watchRVcustomGlassesModelsButton.activeSelf);
+        Assert.False(shop.selectedcustomGlassesModelsButton.activeSelf || shop.selectcustomGlassesModelsButton.activeSelf);
         shop.NextHat(0);
         Assert.True(shop.selectedcustomHatsModelsButton.activeSelf);
         Assert.False(shop.watchRVcustomHatsModelsButton.activeSelf);
@@ -89,8 +94,8 @@ public class RuleTests : GameTest
     [InlineData(Way.Win10matches, "totalWins", 10, "9/10")]
     [InlineData(Way.Win20matches, "totalWins", 20, "19/20")]
     [InlineData(Way.Win50matches, "totalWins", 50, "49/50")]
-    [InlineData(Way.Win100matches, "totalWins", 97, "96/100")]
-    [InlineData(Way.UseSuperSmash50times, "smatches", 2, "1/50")]
+    [InlineData(Way.Win100matches, "totalWins", 100, "99/100")]
+    [InlineData(Way.UseSuperSmash50times, "smatches", 50, "49/50")]
     [InlineData(Way.UseSuperSmash100times, "smatches", 100, "99/100")]
     [InlineData(Way.UseSuperSmash200times, "smatches", 200, "199/200")]
     [InlineData(Way.DefeatSmash, "totalWins", 14, "锁定")]
@@ -310,7 +315,7 @@ public class RuleTests : GameTest
     [InlineData(4, 2, 2, 2)]
     [InlineData(3, 3, 3, 3)]
     [InlineData(2, 4, 4, 4)]
-    [InlineData(1, 5, 5, 4)]
+    [InlineData(1, 5, 5, 5)]
     public void TheLadderPlacesThePlayerOnTheStairOfItsPosition(int position, int wins, int stair, int beaten)
     {
         NewTournamentSystem ladder = Ladder(position, wins);
