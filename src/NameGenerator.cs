@@ -37,7 +37,7 @@ public class NameGenerator : MonoBehaviour
         // The int Random.Range excludes the count, so any line can be picked. An empty text still
         // gives one empty entry.
         int index = Random.Range(0, fullName.Count);
-        playerName.text = fullName[index].ToString();
+        playerName.text = fullName[index];
         enemyName = fullName[index];
     }
 
@@ -59,7 +59,7 @@ public class NameGenerator : MonoBehaviour
         string fullName = Firstname + " " + Lastname;
 
         //We assign the names on the UI text
-       playerName.text = fullName.ToString();
+       playerName.text = fullName;
       
         return fullName;
     }

@@ -166,7 +166,7 @@ public class NewTournamentSystem : MonoBehaviour
         //SET PLAYER SKIN, CHOOSE SKIN ACC TO SAVED DATA INDENXE
         int x = PlayerPrefs.GetInt("currentCharaterSkin");
         // The saved skin index must be within skinModels.
-        GameObject playerThis = (GameObject)Object.Instantiate(skinModels[x]);
+        GameObject playerThis = Object.Instantiate(skinModels[x]);
         playerThis.transform.parent = thePlayerParent.transform;
         // Flipping the X scale mirrors the model. The enemies below use the same rotation and
         // flip.
@@ -185,8 +185,8 @@ public class NewTournamentSystem : MonoBehaviour
         Debug.Log("spawnujem enemya sa pozicije " + spawningStartNumber);
         // Enemies are named in reverse: the first spawned enemy uses enemyName5 and the last uses
         // enemyName1.
-        GameObject enemy1 = (GameObject)Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
-        enemyName5.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName.ToString();
+        GameObject enemy1 = Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
+        enemyName5.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName;
         enemy1.transform.parent = enemyParent1.transform;
         enemy1.transform.localPosition = new Vector3(0.55f, 0f, -6);
         enemy1.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
@@ -195,8 +195,8 @@ public class NewTournamentSystem : MonoBehaviour
 
         spawningStartNumber++;
 
-        GameObject enemy2 = (GameObject)Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
-        enemyName4.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName.ToString();
+        GameObject enemy2 = Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
+        enemyName4.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName;
         enemy2.transform.parent = enemyParent2.transform;
         enemy2.transform.localPosition = new Vector3(0.55f, 0f, -6);
         enemy2.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
@@ -205,16 +205,16 @@ public class NewTournamentSystem : MonoBehaviour
 
         spawningStartNumber++;
 
-        GameObject enemy3 = (GameObject)Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
-        enemyName3.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName.ToString();
+        GameObject enemy3 = Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
+        enemyName3.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName;
         enemy3.transform.parent = enemyParent3.transform;
         enemy3.transform.localPosition = new Vector3(0.55f, 0f, -6);
         enemy3.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
         enemy3.transform.localScale = new Vector3(-1, 1, 1);
         enemy3.SetActive(true);
         spawningStartNumber++;
-        GameObject enemy4 = (GameObject)Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
-        enemyName2.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName.ToString();
+        GameObject enemy4 = Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
+        enemyName2.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName;
         enemy4.transform.parent = enemyParent4.transform;
         enemy4.transform.localPosition = new Vector3(0.55f, 0f, -6);
         enemy4.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
@@ -222,13 +222,13 @@ public class NewTournamentSystem : MonoBehaviour
         enemy4.SetActive(true);
         spawningStartNumber++;
 
-        GameObject enemy5 = (GameObject)Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
+        GameObject enemy5 = Object.Instantiate(newTournamentList.newtournamentModels[spawningStartNumber].enemyModel);
         enemy5.transform.parent = enemyParent5.transform;
         enemy5.transform.localPosition = new Vector3(0.55f, 0f, -6);
         enemy5.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
         enemy5.transform.localScale = new Vector3(-1, 1, 1);
         enemy5.SetActive(true);
-        enemyName1.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName.ToString();
+        enemyName1.text = newTournamentList.newtournamentModels[spawningStartNumber].enemyName;
 
         //IF STATEMEN TO CHECK WHICH ENEMYS TO DEFEAT
 

@@ -60,7 +60,7 @@ public class TornamentRoaster : MonoBehaviour
             rankCurent.GetComponent<TextMeshProUGUI>().text = (100 - totalMatchesWon).ToString();
             GGManager.Log("this.currentName" + tournamentModels[currentWins].enemyName + (100 - totalMatchesWon).ToString());
 
-            GameObject currentPlayerFinal = Instantiate(currentPlayer) as GameObject;
+            GameObject currentPlayerFinal = Instantiate(currentPlayer);
             currentPlayerFinal.transform.parent = currentOponentParent.transform;
             // All three opponents use the same local offset and a 90 degree X rotation, so each
             // parent object decides where its opponent stands.
@@ -101,7 +101,7 @@ public class TornamentRoaster : MonoBehaviour
             nextName.GetComponent<TextMeshProUGUI>().text = "";
             rankNext.GetComponent<TextMeshProUGUI>().text = (100 - totalMatchesWon - 1).ToString();
 
-            GameObject nextPlayerFinal = Instantiate(nextPlayer) as GameObject;
+            GameObject nextPlayerFinal = Instantiate(nextPlayer);
             nextPlayerFinal.transform.parent = nextOponentParent.transform;
             nextPlayerFinal.transform.localPosition = new Vector3(-6.34f, -0.88f, -2.57f);
             nextPlayerFinal.transform.localRotation = Quaternion.Euler(90, 0, 0);
@@ -121,7 +121,7 @@ public class TornamentRoaster : MonoBehaviour
 
             }
 
-            GameObject upcomingPlayer = Instantiate(tournamentModels[currentWins].enemyModel) as GameObject;
+            GameObject upcomingPlayer = Instantiate(tournamentModels[currentWins].enemyModel);
             upcomingPlayer.transform.parent = upcomingOponent.transform;
             upcomingPlayer.transform.localPosition = new Vector3(-6.34f, -0.88f, -2.57f);
             upcomingPlayer.transform.localRotation = Quaternion.Euler(90, 0, 0);
