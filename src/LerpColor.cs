@@ -54,7 +54,6 @@ public class LerpColor : MonoBehaviour
             if (PlayerPrefs.GetInt("iGnoreDebugColor") == 0)
             {
                 Debug.Log("start lerp color ignorisem debug color = false");
-                string s = PlayerPrefs.GetString("setHexBackgroundColor");
 
                 if (ColorUtility.TryParseHtmlString(PlayerPrefs.GetString("setHexBackgroundColor"), out debugColor))
                 {

@@ -9,8 +9,7 @@ public class WinLostMessage : MonoBehaviour
     void Start()
     {
         // With ints, Random.Range excludes its maximum, so the index is 0, 1 or 2.
-        string text = texts[Random.Range(0, texts.Length)];
-        textField.text = text;
+        textField.text = texts[Random.Range(0, texts.Length)];
     }
 
     void Update()
