@@ -35,17 +35,17 @@ public class GetTournamentProgress : MonoBehaviour
     public void FillMe()
     {
 
-        float f = totalTournamentsWon + 1;
+        float opponents = totalTournamentsWon + 1;
         
-        if(f>=5)
+        if(opponents>=5)
         {
-            f = 5;
+            opponents = 5;
         }
 
         // Progress is the share of this tournament's opponents already beaten, capped at five
-        // opponents. Example: 2 tournaments won gives f = 3, and with 1 enemy left the bar reads
-        // (3 - 1) / 3 = 0.67.
-        fillme = (f - totalEnemiesToDefeat) / f;
+        // opponents. Example: 2 tournaments won gives 3 opponents, and with 1 enemy left the bar
+        // reads (3 - 1) / 3 = 0.67.
+        fillme = (opponents - totalEnemiesToDefeat) / opponents;
 
         // Right after a finished tournament the bar starts empty, and the flag is cleared so this
         // happens only once.

@@ -164,9 +164,9 @@ public class NewTournamentSystem : MonoBehaviour
 
 
         //SET PLAYER SKIN, CHOOSE SKIN ACC TO SAVED DATA INDENXE
-        int x = PlayerPrefs.GetInt("currentCharaterSkin");
+        int skinIndex = PlayerPrefs.GetInt("currentCharaterSkin");
         // The saved skin index must be within skinModels.
-        GameObject playerThis = Object.Instantiate(skinModels[x]);
+        GameObject playerThis = Object.Instantiate(skinModels[skinIndex]);
         playerThis.transform.parent = thePlayerParent.transform;
         // Flipping the X scale mirrors the model. The enemies below use the same rotation and
         // flip.

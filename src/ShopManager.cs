@@ -1123,11 +1123,11 @@ public class ShopManager : MonoBehaviour
     /// A finished video unlocks a random skin; an unfinished or failed one goes straight to scene 1
     /// with no reward.
     /// </summary>
-    void UnlockRandomCharacterVideoWatched(bool obj)
+    void UnlockRandomCharacterVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WathedVideoForRandomCharacterUnlock();
         }
@@ -1137,49 +1137,49 @@ public class ShopManager : MonoBehaviour
         }
     }
 
-    void UnlockVideoWatched(bool obj)
+    void UnlockVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WatchEdAdToUnlock();
         }
     }
 
-    void UnlockBallVideoWatched(bool obj)
+    void UnlockBallVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WatchEdAdToUnlockBall();
         }
     }
-    void UnlockCustomSkinVideoWatched(bool obj)
+    void UnlockCustomSkinVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WatchEdAdToUnlockCustomSkin();
         }
     }
-    void UnlockHatVideoWatched(bool obj)
+    void UnlockHatVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WatchEdAdToUnlockHat();
         }
     }
 
-    void UnlockGlassesVideoWatched(bool obj)
+    void UnlockGlassesVideoWatched(bool rewarded)
     {
-        print("video completed " + obj);
+        print("video completed " + rewarded);
 
-       if (obj)
+       if (rewarded)
         {
             WatchEdAdToUnlockGlasses();
         }
@@ -1514,8 +1514,8 @@ public class ShopManager : MonoBehaviour
     /// </summary>
     public void GetTime()
      {
-         System.DateTime _dateTime = new System.DateTime(1970, 1,1, 0, 0, 0, System.DateTimeKind.Utc);
-         currentDate = (int)(System.DateTime.UtcNow - _dateTime).TotalSeconds;
+         System.DateTime epoch = new System.DateTime(1970, 1,1, 0, 0, 0, System.DateTimeKind.Utc);
+         currentDate = (int)(System.DateTime.UtcNow - epoch).TotalSeconds;
          oldDate = PlayerPrefs.GetInt ("firstTime");
          // A stored value of 0 means no first time has been saved yet, so the current moment
          // becomes the baseline and the difference comes out as 0.
